@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Destroyer : MonoBehaviour
+{
+    void OnCollisionEnter2D(Collision2D collision)
+    {
+        Destroy(collision.gameObject);
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using UnityEngine;
+
+public class GiftBox : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        float speed = UnityEngine.Random.Range(0.5f,0.2f);
+        this.transform.localScale = new Vector2(speed, speed);
+        characterShoot = GameObject.FindWithTag("gun").GetComponent<CharacterShoot>();
+    }
+
+    private CharacterShoot characterShoot;
+    public GameObject starExplosion;
+
+    private void OnCollisionEnter2D(Collision2D col)
+    {
+        if (col.gameObject.tag == "body" || col.gameObject.tag == "characterMissile")
+        {
+            characterShoot.GiftCharacter();
+            Instantiate(starExplosion,this.transform.position,this.transform.rotation);
+            Destroy(this.gameObject);
+        }
+
+    }
+}
