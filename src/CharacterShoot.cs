@@ -8,6 +8,7 @@ public class CharacterShoot : MonoBehaviour
     public ParticleSystem shootGas;
     public GameObject[] missile;
     public GameObject tapPosition;
+    public GiftSlider giftSlider;
 
     private bool canShoot = true;
 
@@ -100,6 +101,9 @@ public class CharacterShoot : MonoBehaviour
         shootingType = UnityEngine.Random.Range(1, 3);
         missileNumber = UnityEngine.Random.Range(0, 2);
         Invoke("ResetGift", 15f);
+        giftSlider.gameObject.SetActive(true);
+        giftSlider.GetComponent<UnityEngine.UI.Slider>().value = 15;
+        giftSlider.Start();
     }
 
     void ResetGift()
