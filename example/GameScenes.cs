@@ -38,7 +38,7 @@ public static class GameScenes
 
     static Text Label(GameObject parent) => Make(parent.name + " text", 0, 0, parent).AddComponent<Text>();
 
-    static Rigidbody2D Body(GameObject o, float width, float height, float gravity = 0, float mass = 1)
+    static Rigidbody2D Body(GameObject o, float width, float height, float gravity = 0)
     {
         if (width > 0)
         {
@@ -46,8 +46,15 @@ public static class GameScenes
         }
         var body = o.AddComponent<Rigidbody2D>();
         body.gravityScale = gravity;
-        body.mass = mass;
         return body;
+    }
+
+    // A prefab with a body, kept out of play under an inactive holder.
+    static GameObject Prefab(GameObject prefabs, string name, string tag, float size, float gravity = 0)
+    {
+        var o = Make(name, 0, 0, prefabs, tag);
+        Body(o, size, size, gravity);
+        return o;
     }
 
     static GameObject Timed(GameObject o, float time)
@@ -100,48 +107,36 @@ public static class GameScenes
         destroyer.AddComponent<BoxCollider2D>().size = new Vector2(1, 24);
         destroyer.AddComponent<Destroyer>();
 
-        // Prefabs: kept out of play under an inactive holder.
         var prefabs = Hidden(Make("prefabs"));
         var explosion = Timed(Make("explosion", 0, 0, prefabs), 1);
         var stars = Timed(Make("stars", 0, 0, prefabs), 1);
         stars.AddComponent<Rotate>().speed = 10;
         var tap = Timed(Make("tap", 0, 0, prefabs), 0.5f);
-        var missiles = new GameObject[2];
-        for (var i = 0; i < 2; i++)
+        var missiles = new[] { Prefab(prefabs, "missile", "characterMissile", 0.5f), Prefab(prefabs, "bigMissile", "characterMissile", 0.8f) };
+        foreach (var missile in missiles)
         {
-            missiles[i] = Timed(Make(i == 0 ? "missile" : "bigMissile", 0, 0, prefabs, "characterMissile"), 2);
-            Body(missiles[i], 0.5f + i * 0.5f, 0.5f);
-            missiles[i].AddComponent<Bomb>().explosion = explosion;
+            Timed(missile, 2).AddComponent<Bomb>().explosion = explosion;
         }
-        var enemy = Make("enemy", 0, 0, prefabs, "enemy");
-        Body(enemy, 1, 1);
+        var enemy = Prefab(prefabs, "enemy", "enemy", 1);
         enemy.AddComponent<ConstantSpeed>().speed = 8;
-        var jumper = Make("blackMouth", 0, 0, prefabs, "enemy");
-        Body(jumper, 1, 1, 1);
-        var jumperScript = jumper.AddComponent<BlackMouthEnemy>();
-        jumperScript.speed = -6;
-        jumperScript.force = 250;
-        jumperScript.min = 1;
-        jumperScript.max = 2;
-        jumperScript.explosion = explosion;
-        var enemyBomb = Make("enemyBomb", 0, 0, prefabs, "enemy");
-        Body(enemyBomb, 0.5f, 0.5f);
-        var enemyBombScript = enemyBomb.AddComponent<EnemyBomb>();
-        enemyBombScript.speed = 12;
-        enemyBombScript.explosion = explosion;
-        var shooter = Make("shooter", 0, 0, prefabs, "enemy");
-        Body(shooter, 1, 1);
+        var jumper = Prefab(prefabs, "blackMouth", "enemy", 1, 1).AddComponent<BlackMouthEnemy>();
+        jumper.speed = -6;
+        jumper.force = 250;
+        jumper.min = 1;
+        jumper.max = 2;
+        jumper.explosion = explosion;
+        var shooter = Prefab(prefabs, "shooter", "enemy", 1);
         shooter.AddComponent<ConstantSpeed>().speed = 3;
         var shoot = shooter.AddComponent<EnemyShoot>();
-        shoot.missile = enemyBomb;
+        shoot.missile = Prefab(prefabs, "enemyBomb", "enemy", 0.5f);
+        shoot.missile.AddComponent<EnemyBomb>().explosion = explosion;
         shoot.shootPosition = Make("shootPosition", -1, 0, shooter).transform;
         shoot.shootPosition.rotation = Quaternion.Euler(0, 0, 180);
         shoot.shootGas = Make("gas", -1, 0, shooter);
-        var gift = Make("giftBox", 0, 0, prefabs, "gift");
-        Body(gift, 1, 1);
+        var gift = Prefab(prefabs, "giftBox", "gift", 1);
         gift.AddComponent<ConstantSpeed>().speed = 4;
         gift.AddComponent<GiftBox>().starExplosion = stars;
-        var enemies = new[] { enemy, jumper, shooter };
+        var enemies = new[] { enemy, jumper.gameObject, shooter };
         var newGenerator = Make("newGenerator", 0, 0, prefabs).AddComponent<Generator>();
         newGenerator.enemies = enemies;
         newGenerator.generatorpos = new Transform[0];
@@ -159,7 +154,7 @@ public static class GameScenes
         var gotoMenu = blast.AddComponent<GotoMenu>();
         gotoMenu.time = 3;
         gotoMenu.name = Scenes.MENU;
-        blast.AddComponent<BlastCharacter>().rigidbody2Ds = new[] { Body(Make("head", 0, 1, blast), 0, 0, 1, 10), Body(Make("arm", 0.5f, 0, blast), 0, 0, 1, 10), Body(Make("skateBoard", 0, -1, blast), 0, 0, 1, 10) };
+        blast.AddComponent<BlastCharacter>().rigidbody2Ds = new[] { Body(Make("head", 0, 1, blast), 0, 0, 1), Body(Make("skateBoard", 0, -1, blast), 0, 0, 1) };
         var sliderObject = Hidden(Make("GiftSlider", 0, 7));
         sliderObject.AddComponent<Slider>().value = 15;
         var giftSlider = sliderObject.AddComponent<GiftSlider>();

@@ -70,7 +70,7 @@ public class Object
     static GameObject Copy(GameObject original, Transform parent, Dictionary<Object, Object> map)
     {
         var top = map == null;
-        map ??= new Dictionary<Object, Object>();
+        map ??= new();
         var clone = new GameObject(original.name + (top ? "(Clone)" : "")) { tag = original.tag };
         clone.SetActive(original.active);
         clone.transform.parent = parent;
@@ -96,34 +96,29 @@ public class Object
         }
         if (top)
         {
-            foreach (var copy in map.Values.OfType<Component>())
+            foreach (var script in map.Values.OfType<MonoBehaviour>())
             {
-                for (var type = copy.GetType(); type != typeof(Component); type = type.BaseType)
+                foreach (var field in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 {
-                    foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (field.GetValue(script) is Object[] array)
                     {
-                        var value = field.GetValue(copy);
-                        if (value is Object o && map.TryGetValue(o, out var mapped))
+                        var items = (Object[])array.Clone();
+                        for (var i = 0; i < items.Length; i++)
                         {
-                            field.SetValue(copy, mapped);
+                            items[i] = Mapped(items[i]);
                         }
-                        else if (value is Object[] array)
-                        {
-                            var items = (Object[])array.Clone();
-                            for (var i = 0; i < items.Length; i++)
-                            {
-                                if (items[i] is not null && map.TryGetValue(items[i], out mapped))
-                                {
-                                    items[i] = mapped;
-                                }
-                            }
-                            field.SetValue(copy, items);
-                        }
+                        field.SetValue(script, items);
+                    }
+                    else if (field.GetValue(script) is Object o)
+                    {
+                        field.SetValue(script, Mapped(o));
                     }
                 }
             }
         }
         return clone;
+
+        Object Mapped(Object o) => o is not null && map.TryGetValue(o, out var mapped) ? mapped : o;
     }
 }
 
@@ -131,7 +126,7 @@ public class GameObject : Object
 {
     public string tag = "Untagged";
     bool activeSelf = true;
-    internal List<Component> components = new List<Component>();
+    internal List<Component> components = new();
     public Transform transform { get; }
 
     public GameObject(string name)
@@ -165,13 +160,9 @@ public class Component : Object
     public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 }
 
-public class Behaviour : Component
+public class MonoBehaviour : Component
 {
     public bool enabled = true;
-}
-
-public class MonoBehaviour : Behaviour
-{
     internal bool started;
 
     public void Invoke(string methodName, float time) => Host.Schedule(this, time, () => Host.Call(this, methodName));
@@ -197,7 +188,7 @@ public class WaitForSeconds
 public class Transform : Component
 {
     Transform up;
-    internal List<Transform> children = new List<Transform>();
+    internal List<Transform> children = new();
     public Vector3 localPosition;
     public Quaternion rotation;
     public Vector3 localScale = new Vector3(1, 1, 1);
@@ -244,7 +235,7 @@ public static class Debug
 
 public static class PlayerPrefs
 {
-    static Dictionary<string, int> values = new Dictionary<string, int>();
+    static Dictionary<string, int> values = new();
     public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var value) ? value : defaultValue;
     public static void SetInt(string key, int value) => values[key] = value;
     public static void DeleteAll() => values.Clear();
@@ -318,7 +309,7 @@ public class ParticleSystem : Component
 
 public class Animator : Component
 {
-    Dictionary<string, bool> values = new Dictionary<string, bool>();
+    Dictionary<string, bool> values = new();
     public void SetBool(string name, bool value) => values[name] = value;
     public bool GetBool(string name) => values.GetValueOrDefault(name);
 }

@@ -75,8 +75,8 @@ namespace GooglePlayGames
 {
     public class PlayGamesPlatform : ISocialPlatform, ILocalUser
     {
-        static Dictionary<string, List<long>> boards = new Dictionary<string, List<long>>();
-        public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
+        static Dictionary<string, List<long>> boards = new();
+        public static PlayGamesPlatform Instance { get; } = new();
         public ILocalUser localUser => this;
 
         public static void InitializeInstance(BasicApi.PlayGamesClientConfiguration configuration)

@@ -6,12 +6,12 @@ namespace UnityEngine.UI
 {
     public class Button : Component
     {
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick = new();
         public bool interactable = true;
 
         public class ButtonClickedEvent
         {
-            List<Action> calls = new List<Action>();
+            List<Action> calls = new();
             public void AddListener(Action call) => calls.Add(call);
             public void Invoke() => calls.ForEach(call => call());
         }

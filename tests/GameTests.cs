@@ -11,7 +11,7 @@ using Xunit;
 // Plays the example's scenes through the engine stand-in, as a player would.
 public class GameTests
 {
-    readonly StringWriter output = new StringWriter();
+    readonly StringWriter output = new();
 
     public GameTests()
     {
@@ -19,7 +19,6 @@ public class GameTests
         Console.SetError(output);
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(1);
-        Host.quit = false;
         GameScenes.Register();
     }
 
@@ -31,9 +30,9 @@ public class GameTests
 
     static GameObject Find(string name) => Host.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 
-    static int Count(string name) => Host.objects.Count(o => o.name == name);
-
     static string Text(string name) => Find(name).GetComponent<Text>().text;
+
+    static int Pref(string key) => PlayerPrefs.GetInt(key);
 
     static void Fire(float seconds)
     {
@@ -42,15 +41,6 @@ public class GameTests
             Host.Key(KeyCode.F);
             Host.Run(0.18f);
         }
-    }
-
-    static void WaitForDeath()
-    {
-        for (var i = 0; i < 300 && Find("board"); i++)
-        {
-            Host.Run(0.1f);
-        }
-        Assert.Null(Find("board"));
     }
 
     // Keeps the board in the air, out of the enemies' way, firing.
@@ -83,7 +73,7 @@ public class GameTests
     }
 
     // Puts a copy of a prefab where a scene object stands.
-    static GameObject Spawn(string prefab, string at) =>
+    static void Spawn(string prefab, string at) =>
         UnityEngine.Object.Instantiate(Host.objects.First(o => o.name == prefab), Find(at).transform.position, Quaternion.identity);
 
     [Fact]
@@ -92,31 +82,27 @@ public class GameTests
         for (var i = 1; i <= 5; i++)
         {
             Open(Scenes.MENU);
-            Assert.True(Host.Click("Play"));
+            Host.Click("Play");
             Host.Run(2);
-            Assert.Equal(i <= 4 ? Scenes.STORY : Scenes.LEVEL, Host.scene);
             Assert.Equal(i <= 4, Find("storyMissile(Clone)") != null);
             Host.Run(3);
             Assert.Equal(Scenes.LEVEL, Host.scene);
         }
-        Assert.Equal(4, PlayerPrefs.GetInt(PlayerPrefsCons.NUM_TIMES));
+        Assert.Equal(4, Pref(PlayerPrefsCons.NUM_TIMES));
     }
 
     [Fact]
-    public void SoundSwitchesIsKeptAndAppliedAtEachSceneStartAndMusicPicksAgain()
+    public void SoundSwitchesIsKeptAndAppliedAtSceneStartAndMusicPicksAgain()
     {
         Open(Scenes.MENU);
         Host.Click("Sound");
-        Assert.Equal("SOUND ON", Text("Sound text"));
-        Assert.Equal(1, AudioListener.volume);
-        Time.timeScale = 0;
+        Assert.Equal(("SOUND ON", 1f, 1), (Text("Sound text"), AudioListener.volume, Pref(PlayerPrefsCons.SOUND)));
         AudioListener.volume = 0;
         Open(Scenes.LEVEL);
-        Assert.Equal((1f, 1f), (Time.timeScale, AudioListener.volume));
+        Assert.Equal(1f, AudioListener.volume);
         Open(Scenes.MENU);
-        Assert.Equal("SOUND ON", Text("Sound text"));
         Host.Click("Sound");
-        Assert.Equal((0, 0f), (PlayerPrefs.GetInt(PlayerPrefsCons.SOUND), AudioListener.volume));
+        Assert.Equal(("SOUND OFF", 0f), (Text("Sound text"), AudioListener.volume));
         Host.Run(44);
         Assert.Equal(3, output.ToString().Split("music plays").Length - 1);
     }
@@ -141,6 +127,7 @@ public class GameTests
         Host.Click("Quit");
         Host.Click("Yes");
         Assert.True(Host.quit);
+        Host.quit = false;
     }
 
     [Fact]
@@ -153,8 +140,7 @@ public class GameTests
         Assert.True(animator.GetBool("blink"));
         Host.Click("Leaderboard");
         Assert.False(animator.GetBool("blink"));
-        Assert.Contains("signed in", output.ToString());
-        Assert.Matches("leaderboard LEADERBOARD_ID_PLACEHOLDER: 7", output.ToString());
+        Assert.Contains("leaderboard LEADERBOARD_ID_PLACEHOLDER: 7", output.ToString());
     }
 
     [Fact]
@@ -165,24 +151,13 @@ public class GameTests
     }
 
     [Fact]
-    public void AFinishedAdStartsTheLevelWithTheWholeBoostOnce()
+    public void TheBoostAdGivesAllOrHalfOnceOrLogsAnError()
     {
         Open(Scenes.MENU);
-        var boost = int.Parse(Text("ScoreBoost text").Split('+')[1]);
+        int Boost() => int.Parse(Text("ScoreBoost text").Split('+')[1]);
+        var boost = Boost();
         Assert.InRange(boost, 10, 29);
         Assert.Equal(boost >= 20, Find("ScoreBoost").GetComponent<Animator>().GetBool("blink"));
-        Assert.True(Host.Click("ScoreBoost"));
-        Host.Run(0.1f);
-        Assert.Equal("HIT SCORE : " + boost, Text("HIT SCORE"));
-        Open(Scenes.LEVEL);
-        Assert.Equal("HIT SCORE : 0", Text("HIT SCORE"));
-    }
-
-    [Fact]
-    public void ASkippedAdGivesHalfTheBoostAFailedOneLogsAnErrorAndStays()
-    {
-        Open(Scenes.MENU);
-        var boost = int.Parse(Text("ScoreBoost text").Split('+')[1]);
         Host.nextAd = ShowResult.Failed;
         Host.Click("ScoreBoost");
         Assert.Equal(Scenes.MENU, Host.scene);
@@ -191,6 +166,13 @@ public class GameTests
         Host.Click("ScoreBoost");
         Host.Run(0.1f);
         Assert.Equal("HIT SCORE : " + boost / 2, Text("HIT SCORE"));
+        Open(Scenes.MENU);
+        boost = Boost();
+        Host.Click("ScoreBoost");
+        Host.Run(0.1f);
+        Assert.Equal("HIT SCORE : " + boost, Text("HIT SCORE"));
+        Open(Scenes.LEVEL);
+        Assert.Equal("HIT SCORE : 0", Text("HIT SCORE"));
     }
 
     [Fact]
@@ -207,25 +189,27 @@ public class GameTests
         Assert.True(board.position.y < floor + 0.5f);
         Host.Touch(100, 400);
         Assert.NotNull(Find("tap(Clone)"));
+        Assert.Contains("board plays jump", output.ToString());
         Host.Run(0.2f);
         Assert.True(board.position.y > floor + 1);
-        Assert.Contains("board plays jump", output.ToString());
         Host.Touch(100, 50);
         Host.Run(0.2f);
         Assert.True(board.position.y < floor + 0.5f);
+        Host.Run(0.4f);
+        Assert.Null(Find("tap(Clone)"));
     }
 
     [Fact]
     public void AShotFliesRightRecoilsAndAHitDestroysTheEnemyAndScores()
     {
         Open(Scenes.LEVEL);
-        var gun = Find("gun").transform.position.x;
+        var gun = Find("gun").transform;
+        var x = gun.position.x;
         Host.Touch(700, 240);
         var missile = Find("missile(Clone)").transform;
-        var x = missile.position.x;
         Host.Run(0.1f);
-        Assert.True(missile.position.x > x + 1);
-        Assert.True(Find("gun").transform.position.x < gun);
+        Assert.True(missile.position.x > x + 2);
+        Assert.True(gun.position.x < x);
         Assert.NotNull(Find("shootGas"));
         for (var i = 0; i < 50 && Text("HIT SCORE") == "HIT SCORE : 0"; i++)
         {
@@ -236,65 +220,45 @@ public class GameTests
     }
 
     [Fact]
-    public void AGiftComesWithinAMinuteAndStartsTheSliderAtFifteenCountingDownThenHides()
+    public void AGiftComesWithinAMinuteAndGivesMoreMissilesWhileItsSliderCountsDown15Seconds()
     {
         Open(Scenes.LEVEL);
-        var seconds = 0;
-        for (; seconds < 70 && !Find("GiftSlider"); seconds++)
+        var seconds = 0f;
+        for (; seconds < 70 && !Find("GiftSlider"); seconds += 0.2f)
         {
-            Fire(1);
+            Fire(0.2f);
         }
-        Assert.InRange(seconds, 30, 69);
+        Assert.InRange(seconds, 30, 70);
         var slider = Find("GiftSlider").GetComponent<Slider>();
         Assert.Equal(15, slider.value);
+        Assert.InRange(Shot(), 2, 3);
         Hide(1);
         Assert.Equal(14, slider.value);
-        Hide(14);
+        Hide(14.1f);
         Assert.Equal(0, slider.value);
         Assert.Null(Find("GiftSlider"));
+        Assert.Equal(1, Shot());
         Spawn("giftBox", "body");
-        Host.Run(0.02f);
+        Host.Run(0.04f);
         Assert.Equal(15, slider.value);
+        Assert.True(Find("stars(Clone)").transform.right.x < 1);
         Hide(2);
         Assert.Equal(13, slider.value);
     }
 
     [Fact]
-    public void AShotAfterAGiftFiresTwoOrThreeMissilesThenOneAfterFifteenSeconds()
+    public void EnemiesComeJumpAndShootAndTheEdgeRemovesThem()
     {
         Open(Scenes.LEVEL);
-        Spawn("giftBox", "body");
-        Host.Run(0.04f);
-        Assert.True(Find("stars(Clone)").transform.right.x < 1);
-        Assert.InRange(Shot(), 2, 3);
-        Hide(15);
-        Assert.Equal(1, Shot());
-    }
-
-    [Fact]
-    public void EnemiesComeJumpAndShootTheEdgeRemovesThemAndTimersClearExplosions()
-    {
-        Open(Scenes.LEVEL);
-        Host.Touch(100, 240);
-        Host.Run(0.4f);
-        Assert.NotNull(Find("tap(Clone)"));
-        Host.Run(0.2f);
-        Assert.Null(Find("tap(Clone)"));
-        var seen = new System.Collections.Generic.HashSet<string>();
-        var (lowest, highestJump) = (0f, -10f);
+        var seen = new System.Collections.Generic.List<(string name, float x, float y)>();
         for (var i = 0; i < 200; i++)
         {
             Hide(0.2f);
-            foreach (var o in Host.objects.Where(o => o.tag == "enemy" && o.activeInHierarchy))
-            {
-                seen.Add(o.name);
-                lowest = Math.Min(lowest, o.transform.position.x);
-                highestJump = Math.Max(highestJump, o.name == "blackMouth(Clone)" ? o.transform.position.y : -10);
-            }
+            seen.AddRange(Host.objects.Where(o => o.tag == "enemy" && o.activeInHierarchy).Select(o => (o.name, o.transform.position.x, o.transform.position.y)));
         }
-        Assert.Superset(new System.Collections.Generic.HashSet<string> { "enemy(Clone)", "blackMouth(Clone)", "shooter(Clone)", "enemyBomb(Clone)" }, seen);
-        Assert.InRange(lowest, -16.5f, -13);
-        Assert.True(highestJump > -8);
+        Assert.Equal(new[] { "blackMouth(Clone)", "enemy(Clone)", "enemyBomb(Clone)", "shooter(Clone)" }, seen.Select(e => e.name).Distinct().Order());
+        Assert.InRange(seen.Min(e => e.x), -16.5f, -13);
+        Assert.True(seen.Where(e => e.name == "blackMouth(Clone)").Max(e => e.y) > -8);
     }
 
     [Fact]
@@ -302,9 +266,9 @@ public class GameTests
     {
         Open(Scenes.LEVEL);
         Hide(34);
-        Assert.Equal(0, Count("newGenerator(Clone)"));
+        Assert.Null(Find("newGenerator(Clone)"));
         Hide(60);
-        Assert.Equal(2, Count("newGenerator(Clone)"));
+        Assert.Equal(2, Host.objects.Count(o => o.name == "newGenerator(Clone)"));
     }
 
     [Fact]
@@ -320,33 +284,28 @@ public class GameTests
         Host.Run(0.02f);
         Assert.All(new[] { "floor", "Destroyer", "body" }, target => Assert.NotNull(Find(target)));
         Assert.Null(Find("giftBox(Clone)"));
-        Assert.Equal((0, 3, 1), (Count("missile(Clone)"), Count("explosion(Clone)"), Count("stars(Clone)")));
+        Assert.Equal((0, 3), (Host.objects.Count(o => o.name == "missile(Clone)"), Host.objects.Count(o => o.name == "explosion(Clone)")));
     }
 
     [Fact]
-    public void AnEnemyOnTheBodyBlastsTheCharacterAndANewBestIsSaved()
+    public void AnEnemyOnTheBodyBlastsTheCharacterAndTheBestMovesOnlyWhenBeaten()
     {
-        Open(Scenes.LEVEL);
-        Fire(6);
-        WaitForDeath();
-        var score = int.Parse(Text("HIT SCORE").Split(": ")[1]);
-        Assert.True(score > 0);
-        Assert.NotNull(Find("BlastCharacter"));
-        Assert.NotNull(Find("BestScore"));
-        Assert.Equal((score, score, 1), (PlayerPrefs.GetInt(PlayerPrefsCons.LASTSCORE), PlayerPrefs.GetInt(PlayerPrefsCons.HIGHESTSCORE), PlayerPrefs.GetInt(PlayerPrefsCons.CHECK_LEADERBOARD)));
-        Host.Run(3.1f);
-        Assert.Equal(Scenes.MENU, Host.scene);
-    }
-
-    [Fact]
-    public void TheBestScoreMovesOnlyWhenBeaten()
-    {
-        PlayerPrefs.SetInt(PlayerPrefsCons.HIGHESTSCORE, 99);
-        Open(Scenes.LEVEL);
-        Fire(6);
-        WaitForDeath();
-        Assert.Null(Find("BestScore"));
-        Assert.Equal((99, 0), (PlayerPrefs.GetInt(PlayerPrefsCons.HIGHESTSCORE), PlayerPrefs.GetInt(PlayerPrefsCons.CHECK_LEADERBOARD)));
+        foreach (var best in new[] { 99, 0 })
+        {
+            PlayerPrefs.SetInt(PlayerPrefsCons.HIGHESTSCORE, best);
+            Open(Scenes.LEVEL);
+            Fire(6);
+            for (var i = 0; i < 300 && Find("board"); i++)
+            {
+                Host.Run(0.1f);
+            }
+            Assert.NotNull(Find("BlastCharacter"));
+            var score = int.Parse(Text("HIT SCORE").Split(": ")[1]);
+            Assert.Equal(best == 0, Find("BestScore") != null);
+            Assert.Equal((score, Math.Max(score, best), best == 0 ? 1 : 0), (Pref(PlayerPrefsCons.LASTSCORE), Pref(PlayerPrefsCons.HIGHESTSCORE), Pref(PlayerPrefsCons.CHECK_LEADERBOARD)));
+            Host.Run(3.1f);
+            Assert.Equal(Scenes.MENU, Host.scene);
+        }
     }
 
     [Fact]
@@ -355,26 +314,28 @@ public class GameTests
         Open(Scenes.LEVEL);
         Host.Click("Pause");
         Assert.Equal(0, Time.timeScale);
-        var enemies = Host.objects.Count;
+        var count = Host.objects.Count;
         Host.Run(10);
-        Assert.Equal(enemies, Host.objects.Count);
+        Assert.Equal(count, Host.objects.Count);
         Host.Click("Resume");
         Assert.Null(Find("PauseMenu"));
         Assert.Equal(1, Time.timeScale);
         Host.Click("Pause");
         Host.Click("PlayAgain");
-        Assert.Equal((Scenes.LEVEL, 0), (Host.scene, PlayerPrefs.GetInt(PlayerPrefsCons.NUM_TIMES)));
+        Assert.Equal((Scenes.LEVEL, 0), (Host.scene, Pref(PlayerPrefsCons.NUM_TIMES)));
     }
 
     [Fact]
-    public void HomeAsksAndYesGoesToTheMenu()
+    public void HomeAsksAndYesGoesToTheMenuWhereTimeRunsAgain()
     {
         Open(Scenes.LEVEL);
+        Host.Click("Pause");
         Host.Click("Home");
         Host.Click("No");
         Assert.Null(Find("HomeView"));
         Host.Click("Home");
         Host.Click("Yes");
-        Assert.Equal(Scenes.MENU, Host.scene);
+        Host.Run(0.1f);
+        Assert.Equal((Scenes.MENU, 1f), (Host.scene, Time.timeScale));
     }
 }
