@@ -139,7 +139,7 @@ public static class GameScenes
         var enemies = new[] { enemy, jumper.gameObject, shooter };
         var newGenerator = Make("newGenerator", 0, 0, prefabs).AddComponent<Generator>();
         newGenerator.enemies = enemies;
-        newGenerator.generatorpos = new Transform[0];
+        newGenerator.generatorpos = [];
 
         var generator = Make("Generator", 16, -7.8f).AddComponent<Generator>();
         generator.enemies = enemies;

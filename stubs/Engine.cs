@@ -216,8 +216,7 @@ public class Transform : Component
 
 public static class Time
 {
-    public static float timeScale = 1;
-    public static float deltaTime = Host.Step;
+    public static float timeScale = 1, deltaTime;
 }
 
 public static class Random
@@ -266,7 +265,7 @@ public struct Touch
 public static class Input
 {
     internal static KeyCode? key;
-    internal static Touch[] touches = new Touch[0];
+    internal static Touch[] touches = [];
     public static int touchCount => touches.Length;
     public static bool GetKeyDown(KeyCode code) => key == code;
     public static Touch GetTouch(int index) => touches[index];

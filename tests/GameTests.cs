@@ -32,6 +32,8 @@ public class GameTests
 
     static string Text(string name) => Find(name).GetComponent<Text>().text;
 
+    static int Count(string name) => Host.objects.Count(o => o.name == name);
+
     static int Pref(string key) => PlayerPrefs.GetInt(key);
 
     static void Fire(float seconds)
@@ -137,7 +139,7 @@ public class GameTests
         PlayerPrefs.SetInt(PlayerPrefsCons.CHECK_LEADERBOARD, 1);
         Open(Scenes.MENU);
         var animator = Find("Leaderboard").GetComponent<Animator>();
-        Assert.True(animator.GetBool("blink"));
+        Assert.Equal((true, 0), (animator.GetBool("blink"), Pref(PlayerPrefsCons.CHECK_LEADERBOARD)));
         Host.Click("Leaderboard");
         Assert.False(animator.GetBool("blink"));
         Assert.Contains("leaderboard LEADERBOARD_ID_PLACEHOLDER: 7", output.ToString());
@@ -258,7 +260,7 @@ public class GameTests
         }
         Assert.Equal(new[] { "blackMouth(Clone)", "enemy(Clone)", "enemyBomb(Clone)", "shooter(Clone)" }, seen.Select(e => e.name).Distinct().Order());
         Assert.InRange(seen.Min(e => e.x), -16.5f, -13);
-        Assert.True(seen.Where(e => e.name == "blackMouth(Clone)").Max(e => e.y) > -8);
+        Assert.True(seen.Where(e => e.name == "blackMouth(Clone)").Max(e => e.y) > -7.5f);
     }
 
     [Fact]
@@ -268,11 +270,11 @@ public class GameTests
         Hide(34);
         Assert.Null(Find("newGenerator(Clone)"));
         Hide(60);
-        Assert.Equal(2, Host.objects.Count(o => o.name == "newGenerator(Clone)"));
+        Assert.Equal(2, Count("newGenerator(Clone)"));
     }
 
     [Fact]
-    public void AMissileDestroysWhatItHitsButTheEdgeFloorBodyAndGift()
+    public void AMissileDestroysWhatItHitsButTheEdgeFloorBodyAndGiftAndAnEnemyBombBlowsUpOnTheBody()
     {
         Open(Scenes.LEVEL);
         Spawn("giftBox", "HIT SCORE");
@@ -284,7 +286,11 @@ public class GameTests
         Host.Run(0.02f);
         Assert.All(new[] { "floor", "Destroyer", "body" }, target => Assert.NotNull(Find(target)));
         Assert.Null(Find("giftBox(Clone)"));
-        Assert.Equal((0, 3), (Host.objects.Count(o => o.name == "missile(Clone)"), Host.objects.Count(o => o.name == "explosion(Clone)")));
+        Assert.Equal((0, 3), (Count("missile(Clone)"), Count("explosion(Clone)")));
+        Spawn("enemyBomb", "body");
+        Host.Run(0.02f);
+        Assert.Equal((0, 4), (Count("enemyBomb(Clone)"), Count("explosion(Clone)")));
+        Assert.Null(Find("board"));
     }
 
     [Fact]
