@@ -17,13 +17,13 @@ public class CharacterShoot : MonoBehaviour
     private int missileNumber;
     private int shootCount;
 
-    void FixedUpdate()
+    void Update()
     {
-        if (Input.GetKeyDown(KeyCode.F))
+        if (Time.timeScale > 0 && Input.GetKeyDown(KeyCode.F))
         {
             ShootingNum(shootingType);
         }
-        if (Input.touchCount > 0)
+        if (Time.timeScale > 0 && Input.touchCount > 0)
         {
             for (int i = 0; i < Input.touchCount; i++)
             {

@@ -20,20 +20,20 @@ public class SkateBoard : MonoBehaviour
         position = gameObject.transform.position;
     }
 
-    void FixedUpdate()
+    void Update()
     {
-        if (Input.GetKeyDown(KeyCode.W))
+        if (Time.timeScale > 0 && Input.GetKeyDown(KeyCode.W))
         {
 
             moveUp();
             
 
         }
-        if (Input.GetKeyDown(KeyCode.S))
+        if (Time.timeScale > 0 && Input.GetKeyDown(KeyCode.S))
         {
             moveDown();
         }
-        if (Input.touchCount > 0)
+        if (Time.timeScale > 0 && Input.touchCount > 0)
         {
             for (int i = 0; i < Input.touchCount; i++)
             {

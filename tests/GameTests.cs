@@ -19,6 +19,7 @@ public class GameTests
         Console.SetError(output);
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(1);
+        Host.frameTime = 0.02f;
         GameScenes.Register();
     }
 
@@ -180,6 +181,7 @@ public class GameTests
     [Fact]
     public void KeysAndLeftTouchesMoveTheBoardAndLeaveAMarker()
     {
+        Host.frameTime = 0.005f;
         Open(Scenes.LEVEL);
         var board = Find("board").transform;
         var floor = board.position.y;
@@ -204,6 +206,7 @@ public class GameTests
     [Fact]
     public void AShotFliesRightRecoilsAndAHitDestroysTheEnemyAndScores()
     {
+        Host.frameTime = 0.005f;
         Open(Scenes.LEVEL);
         var gun = Find("gun").transform;
         var x = gun.position.x;
@@ -321,6 +324,7 @@ public class GameTests
         Host.Click("Pause");
         Assert.Equal(0, Time.timeScale);
         var count = Host.objects.Count;
+        Host.Key(KeyCode.F);
         Host.Run(10);
         Assert.Equal(count, Host.objects.Count);
         Host.Click("Resume");
