@@ -6,8 +6,8 @@ public class GiftBox : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        float speed = UnityEngine.Random.Range(0.5f,0.2f);
-        this.transform.localScale = new Vector2(speed, speed);
+        float scale = UnityEngine.Random.Range(0.5f,0.2f);
+        this.transform.localScale = new Vector2(scale, scale);
         characterShoot = GameObject.FindWithTag("gun").GetComponent<CharacterShoot>();
     }
 
