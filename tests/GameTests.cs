@@ -19,7 +19,7 @@ public class GameTests
         Console.SetError(output);
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(1);
-        Host.frameTime = 0.02f;
+        Host.frameTime = Host.Step;
         GameScenes.Register();
     }
 
