@@ -1,5 +1,5 @@
 // The scenes that the scripts name, built out of the real scripts, as the Unity editor would hold them.
-// Values are picked so that each job can be seen within seconds; art and sounds are blank placeholders.
+// Values are picked so that each part of play can be seen within seconds; art and sounds are blank placeholders.
 using UnityEngine;
 using UnityEngine.UI;
 
